@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MonsterNode {
+    public int id;
+    public int[] parents;
+}
