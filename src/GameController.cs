@@ -179,10 +179,10 @@ public class GameController : MonoBehaviour {
     if (won) {
       AchievementsManager.AddProgress ("Dominator", 1);
       // A stored 0 means no record for this level yet, so the first win always sets it.
-      float currentBest = PlayerPrefs.GetFloat ("Level_GameTime_" + (LevelsManager.CurrentLevel + 1).ToString ());
+      float currentBest = PlayerPrefs.GetFloat ("Level_GameTime_" + (currentLevel + 1).ToString ());
       if (currentBest == 0 || currentBest > gameTime)
         currentBest = gameTime;
-      PlayerPrefs.SetFloat ("Level_GameTime_" + (LevelsManager.CurrentLevel + 1).ToString (), currentBest);
+      PlayerPrefs.SetFloat ("Level_GameTime_" + (currentLevel + 1).ToString (), currentBest);
     }
     // Win moves one level up, loss one down. The setter keeps the level from going below 0.
     currentLevel += won ? 1 : -1;

@@ -39,11 +39,11 @@ public class LaborantAI : MonoBehaviour {
   }
 
   void SpawnMonster () {
-    // Walks down from a random index to the first affordable monster. Index 0 is never picked
-    // here: with mType 0 or nothing affordable, the previous currentMonster stays. The spawn goes
-    // ahead either way, and the DNA charge clamps at 0.
+    // Walks down from a random index to the first affordable monster, down to index 0. With
+    // nothing affordable, monster 0 is picked; the spawn goes ahead either way, and the DNA
+    // charge clamps at 0.
     int mType = Random.Range (0, currentLvl);
-    for (var i = mType; i > 0; --i) {
+    for (var i = mType; i >= 0; --i) {
       lab.currentMonster = MonsterManager.Instance.monsters[i];
       if (lab.currentDNA >= lab.currentMonster.DNACost)
         break;

@@ -41,18 +41,18 @@ public class ShopListener : MonoBehaviour {
 			break;
 		case "Unit1":
 			// Open second hero
-			MonsterObject m = MonsterManager.Instance.GetMonsterByID (10);
+			MonsterInfo m = MonsterManager.Instance.GetMonsterByID (10);
 			m.unlocked = true;
 			m.hasBough = true;
 			break;
 		case "Unit2":
 			// Open third hero
-			MonsterObject m1 = MonsterManager.Instance.GetMonsterByID (11);
+			MonsterInfo m1 = MonsterManager.Instance.GetMonsterByID (11);
 			m1.unlocked = true;
 			m1.hasBough = true;
 			break;
 		case "Unit3":
-			MonsterObject m2 = MonsterManager.Instance.GetMonsterByID (12);
+			MonsterInfo m2 = MonsterManager.Instance.GetMonsterByID (12);
 			m2.unlocked = true;
 			m2.hasBough = true;
 			break;

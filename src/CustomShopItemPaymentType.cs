@@ -1,0 +1,6 @@
+public enum CustomShopItemPaymentType
+{
+    GOLD,
+    INAPP,
+    ADS,
+}

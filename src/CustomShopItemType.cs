@@ -1,0 +1,6 @@
+public enum CustomShopItemType
+{
+    FUSION,
+    GOLD,
+    MONSTER,
+}
