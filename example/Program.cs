@@ -113,7 +113,7 @@ public static class Program
         return found;
     }
 
-    /// <summary>The screen as text: each active object under its parent, with its text, image and sprite position.</summary>
+    /// <summary>The screen as text: each active object under its parent, with its text, field, image, and position where it was moved.</summary>
     public static string Show()
     {
         var text = new StringBuilder("Scene " + Engine.SceneName + "\n");
@@ -134,8 +134,10 @@ public static class Program
         var image = t.GetComponent<Image>();
         if (image != null && image.enabled)
             text.AppendFormat(CultureInfo.InvariantCulture, " [{0} {1:0.00}]", image.sprite == null ? "-" : image.sprite.name, image.fillAmount);
-        var sprite = t.GetComponent<SpriteRenderer>();
-        if (sprite != null)
+        var field = t.GetComponent<InputField>();
+        if (field != null)
+            text.Append(" [").Append(field.text).Append(']');
+        if (t.GetComponent<SpriteRenderer>() != null || t.localPosition.magnitude > 0f)
             text.Append(" at ").Append(t.position);
         text.Append('\n');
         for (int i = 0; i < t.childCount; i++)

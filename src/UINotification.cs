@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,9 +14,11 @@ public class UINotification : MonoBehaviour
     GameObject panel;
     Action onClosed;
     bool closing;
+    float remaining;
 
     /// <summary>
-    /// Shows icon (may be null) and text for seconds of game time (0 means DEFAULT_SECONDS).
+    /// Shows icon (may be null) and text for seconds (0 means DEFAULT_SECONDS), in real time, so a
+    /// paused game (ShopUI pauses) neither freezes nor keeps it.
     /// replace: the notification already showing is taken away first. onClosed (may be null) is
     /// called when this one is taken away.
     /// </summary>
@@ -69,16 +70,16 @@ public class UINotification : MonoBehaviour
         {
             panel.transform.position = target;
             panel.transform.localScale = Vector3.zero;
-            LeanTween.scale(panel, Vector3.one, ANIMATION_TIME).setEase(LeanTweenType.easeOutQuart);
+            LeanTween.scale(panel, Vector3.one, ANIMATION_TIME).setEase(LeanTweenType.easeOutQuart).setIgnoreTimeScale(true);
         }
         else
         {
             bool fromTop = parameters.animation == UINotificationParameters.AnimationType.FROMTOP;
             panel.transform.position = new Vector3(x, fromTop ? Screen.height + size.y : -size.y);
-            LeanTween.move(panel, target, ANIMATION_TIME).setEase(LeanTweenType.easeOutQuart);
+            LeanTween.move(panel, target, ANIMATION_TIME).setEase(LeanTweenType.easeOutQuart).setIgnoreTimeScale(true);
         }
 
-        notification.StartCoroutine(notification.CloseAfter(seconds));
+        notification.remaining = seconds;
     }
 
     static T NewChild<T>(string name, GameObject parent) where T : Component
@@ -88,10 +89,11 @@ public class UINotification : MonoBehaviour
         return child.AddComponent<T>();
     }
 
-    IEnumerator CloseAfter(float seconds)
+    void Update()
     {
-        yield return new WaitForSeconds(seconds);
-        Close();
+        remaining -= Time.unscaledDeltaTime;
+        if (remaining <= 0f)
+            Close();
     }
 
     // Shrinks the notification away, then destroys it.
@@ -103,8 +105,8 @@ public class UINotification : MonoBehaviour
         if (current == this)
             current = null;
         LeanTween.cancel(panel);
-        LeanTween.scale(panel, Vector3.zero, ANIMATION_TIME).setEase(LeanTweenType.easeOutQuart);
-        Destroy(this.gameObject, ANIMATION_TIME);
+        LeanTween.scale(panel, Vector3.zero, ANIMATION_TIME).setEase(LeanTweenType.easeOutQuart).setIgnoreTimeScale(true)
+            .setOnComplete(() => Destroy(this.gameObject));
         if (onClosed != null)
             onClosed();
     }

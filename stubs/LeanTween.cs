@@ -22,6 +22,7 @@ public class LTDescr
     internal bool back;
     internal bool done;
     internal Action onComplete;
+    internal bool ignoreTimeScale;
 
     public LTDescr setEase(LeanTweenType type)
     {
@@ -38,6 +39,12 @@ public class LTDescr
     public LTDescr setLoopPingPong(int n)
     {
         legsLeft = n > 0 ? 2 * n : -1;
+        return this;
+    }
+
+    public LTDescr setIgnoreTimeScale(bool ignore)
+    {
+        ignoreTimeScale = ignore;
         return this;
     }
 
@@ -110,7 +117,7 @@ public static class LeanTween
             {
                 if (!d.done)
                 {
-                    d.Step(dt);
+                    d.Step(d.ignoreTimeScale ? Time.unscaledDeltaTime : dt);
                 }
             }
             tweens.RemoveAll(d => d.done);

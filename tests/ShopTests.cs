@@ -36,7 +36,9 @@ public class ShopTests : Play
         Buy("Monster 10");
         Assert.Equal(150, AchievementsManager.CurrentGold);
         Assert.True(Monster(10).unlocked && Monster(10).hasBough);
-        Assert.Contains(All<UnityEngine.UI.Text>(), t => t.text == "The item was bought\nMonster 10");
+        Run("wait 1");
+        var bought = All<UnityEngine.UI.Text>().Single(t => t.text == "The item was bought\nMonster 10");
+        Assert.InRange(bought.transform.position.y, Screen.height / 2, Screen.height);
         Buy("Full fusion");
         Assert.Equal(Laboratory.maxFusion, Laboratory.currentFusion);
         Assert.Equal(0, AchievementsManager.CurrentGold);
