@@ -18,15 +18,6 @@ public class SpriteAnimator : MonoBehaviour {
   int frame;
   float timer;
 
-  // Play can run before Awake, so the renderer is looked up on first use.
-  SpriteRenderer Renderer {
-    get {
-      if (spriteRenderer == null)
-        spriteRenderer = GetComponent<SpriteRenderer> ();
-      return spriteRenderer;
-    }
-  }
-
   public void Play (string name) {
     current = animations == null ? null : Array.Find (animations, a => a.name == name);
     frame = 0;
@@ -50,6 +41,13 @@ public class SpriteAnimator : MonoBehaviour {
     if (current == null || current.frames == null || current.frames.Length == 0)
       return;
     frame %= current.frames.Length;
-    Renderer.sprite = current.frames[frame];
+    ShowSprite (current.frames[frame]);
+  }
+
+  // Play can run before Awake, so the renderer is looked up on first use.
+  protected virtual void ShowSprite (Sprite sprite) {
+    if (spriteRenderer == null)
+      spriteRenderer = GetComponent<SpriteRenderer> ();
+    spriteRenderer.sprite = sprite;
   }
 }

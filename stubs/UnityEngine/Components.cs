@@ -26,8 +26,6 @@ namespace UnityEngine
     /// <summary>The speaker's stand-in: a clip played is printed.</summary>
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-
         public void PlayOneShot(AudioClip clip)
         {
             Debug.Log("[sound] " + (clip == null ? "none" : clip.name));
@@ -64,7 +62,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         public Vector2 offset = Vector2.zero;
 
         Vector3 Min { get { return transform.position + Vector3.Scale(offset, transform.lossyScale) - Half; } }
@@ -113,11 +111,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-    }
-
     public static class SceneManager
     {
         /// <summary>Progress climbs over three frames to 0.9, where it waits while activation is held.</summary>
@@ -131,11 +124,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName)
         {
             LoadSceneAsync(sceneName).frames = 2;
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = Engine.SceneName };
         }
     }
 }

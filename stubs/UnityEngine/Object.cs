@@ -53,17 +53,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return Engine.Clone(original, null, null);
+            return Engine.Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return Engine.Clone(original, null, position);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Engine.Clone(original, parent, null);
+            return Engine.Clone(original, position);
         }
 
         public static void Destroy(Object obj)
@@ -275,11 +270,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            Engine.coroutines.RemoveAll(c => c.owner == this);
-        }
-
         public static void print(object message)
         {
             Debug.Log(message);
@@ -312,7 +302,6 @@ namespace UnityEngine
         }
 
         public Vector3 right { get { return Vector3.right; } }
-        public Vector3 up { get { return Vector3.up; } }
         public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index)
