@@ -91,8 +91,7 @@ namespace UnityEngine
     {
         static IEnumerable<BoxCollider2D> Near(Vector2 p, float radius)
         {
-            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider2D>())
-                .Where(c => c.enabled && !c.destroyed && c.Distance(p) <= radius).ToList();
+            return Engine.Boxes().Where(c => c.Distance(p) <= radius).ToList();
         }
 
         /// <summary>With a zero direction, as the scripts use it: a point test.</summary>
