@@ -2,7 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Scales the sprite so it covers the whole orthographic view, cropping whichever axis overflows.
+/// Scales the sprite so it covers the whole orthographic view, cropping whichever axis overflows, or,
+/// without KeepAspectRatio, stretches it to fill the view exactly.
 /// </summary>
 [RequireComponent(typeof(SpriteRenderer))]
 public class AutoStretchSprite : MonoBehaviour
@@ -43,7 +44,10 @@ public class AutoStretchSprite : MonoBehaviour
         // The larger ratio is used so both axes are covered. A 10x10 sprite in that view gets a
         // scale of about 1.778.
         var scale = Mathf.Max(worldScreenWidth / width, worldScreenHeight / height);
-        transform.localScale = Vector3.one * scale;
+        if (keepAspect)
+            transform.localScale = Vector3.one * scale;
+        else
+            transform.localScale = new Vector3(worldScreenWidth / width, worldScreenHeight / height, 1);
 
     }
 

@@ -12,6 +12,7 @@ public class Monster : MonoBehaviour {
   Vector3 target;
   public ParticleSystem destroyParticles;
   public AudioClip destroySound;
+  bool killed;
 
   void Awake () {}
 
@@ -109,6 +110,7 @@ public class Monster : MonoBehaviour {
   }
 
   public void Kill () {
+    killed = true;
     var ps = Instantiate (destroyParticles);
     ps.transform.position = transform.position;
     // The particles object is removed after one particle lifetime.
@@ -118,9 +120,10 @@ public class Monster : MonoBehaviour {
   }
 
   void Fight (Monster opponent) {
-    // Up to 10 rounds. Both monsters receive the trigger, so each side may run its own Fight.
+    // Up to 10 rounds. Both monsters receive the trigger, so each side may run its own Fight; Destroy
+    // is deferred, so a monster killed earlier in the step neither fights nor is fought.
     for (int i = 0; i < 10; i++) {
-      if (opponent == null)
+      if (opponent == null || killed || opponent.killed)
         break;
       // The integer range excludes the upper bound: rolls run from 0 to type+1. Example: type 1 vs
       // type 2 wins on 2 only, 1/3. The kill roll below has the same odds.

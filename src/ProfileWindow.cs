@@ -26,10 +26,10 @@ public class ProfileWindow : MonoBehaviour {
             ap.transform.localScale = Vector3.one;
             ap.Setup (AchievementsManager.achs [i]);
             achievementPanels.Add (ap);
-
-            playerLvlField.text = ""+(AchievementsManager.CurrentLvl + 1);
-            playerGoldField.text = AchievementsManager.CurrentGold.ToString ();
         }
+
+        playerLvlField.text = ""+(AchievementsManager.CurrentLvl + 1);
+        playerGoldField.text = AchievementsManager.CurrentGold.ToString ();
 
         // Fraction of the current level already earned: XP 150 with floor 100 and XPToNextLevel
         // 200 fills 0.25.

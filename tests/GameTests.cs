@@ -126,6 +126,8 @@ public class GameTests : Play
         MonsterManager.Instance.SpawnMonster(Monster(0), new Vector3(-3.6f, 0f), player, enemy);
         Run("wait 0.1");
         Assert.Equal(1, GameController.Instance.killedMonsters);
+        Assert.Equal(0, GameController.Instance.lostMonsters);
+        Assert.Single(All<Monster>());
         Bonus bonus = All<Bonus>().Last();
         int dna = player.currentDNA;
         Run("click -3.6 0", "wait 0.5");
