@@ -22,7 +22,7 @@ public class BonusSpawner : MonoBehaviour
 		// Fusion drops when i is at most the numeric type plus 5. Type 0 gives fusion on 0 to 5, a
 		// 6% chance.
 		Bonus prefab = (m.info.type) + 5 >= i ? fusion : dna;
-		Bonus bonus = Instantiate(prefab, m.transform.position, m.transform.rotation) as Bonus;
+		Bonus bonus = Instantiate(prefab, m.transform.position, m.transform.rotation);
 
 		if(bonus.type == Bonus.BonusType.DNA)
 		{
@@ -42,7 +42,7 @@ public class BonusSpawner : MonoBehaviour
 			bonus.count = 1;
 
 			// A fusion drop also spawns a DNA pickup worth the victim's cost.
-			Bonus extraDna = Instantiate(dna, m.transform.position, m.transform.rotation) as Bonus;
+			Bonus extraDna = Instantiate(dna, m.transform.position, m.transform.rotation);
 			extraDna.count = m.info.DNACost;
 		}
 

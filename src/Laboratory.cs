@@ -53,7 +53,7 @@ public class Laboratory : MonoBehaviour {
     if (debug)
       currentFusion = maxFusion;
     // Example: 4 fusion of 10 fills 0.4.
-    fusionBar.fillAmount = (float)currentFusion / (float)maxFusion;
+    fusionBar.fillAmount = (float)currentFusion / maxFusion;
     buyButton.gameObject.SetActive (false);
     // Offered only for a bought, unlocked monster whose id is not in the list yet.
     selectButton.gameObject.SetActive (selectedMonster.unlocked && selectedMonster.hasBough && !monstersToPlay.Exists (x => x.id == selectedMonster.id));
@@ -113,7 +113,7 @@ public class Laboratory : MonoBehaviour {
       currentFusion -= selectedMonster.fusionCost;
       selectedMonster.hasBough = true;
       SoundPlayer.Instance.Play (buy);
-      fusionBar.fillAmount = (float)currentFusion / (float)maxFusion;
+      fusionBar.fillAmount = (float)currentFusion / maxFusion;
       MonsterManager.Instance.UpdateInfo ();
       Setup ();
       buyButton.gameObject.SetActive (false);

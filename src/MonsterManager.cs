@@ -47,7 +47,7 @@ public class MonsterManager : MonoBehaviour {
     }
 
     public void SpawnMonster(MonsterInfo info, Vector3 pos, Laborant opponent, Laborant self) {
-        Monster m = Instantiate(monsterPrefab, pos, monsterPrefab.transform.rotation) as Monster;
+        Monster m = Instantiate(monsterPrefab, pos, monsterPrefab.transform.rotation);
         m.transform.SetParent(world);
         // Keeps the spawn position but puts the monster on the world's depth plane.
         Vector3 p = m.transform.position;
@@ -55,7 +55,7 @@ public class MonsterManager : MonoBehaviour {
         m.transform.position = p;
         m.Setup(info, opponent, self);
 
-        ParticleSystem a = Instantiate(spawnParticles, p, spawnParticles.transform.rotation) as ParticleSystem;
+        ParticleSystem a = Instantiate(spawnParticles, p, spawnParticles.transform.rotation);
         // Removes the particle object after one start lifetime.
         Destroy(a.gameObject, a.startLifetime);
 

@@ -26,7 +26,7 @@ public class ShopUI : MonoBehaviour {
 					_instance = _tmpInstance;
 				else{  
 					_tmpInstance = Resources.Load<ShopUI>(PREFAB_NAME);  
-					_instance = Instantiate(_tmpInstance) as ShopUI;
+					_instance = Instantiate(_tmpInstance);
 				}
 			}				
 		return _instance;
