@@ -64,7 +64,6 @@ public class MonsterManager : MonoBehaviour {
 
     public MonsterInfo GetMonsterByID(int id) {
         // Returns null when no entry has this id.
-        MonsterInfo monster = System.Array.Find(monsters, x => x.id == id);
-        return monster;
+        return System.Array.Find(monsters, x => x.id == id);
     }
 }

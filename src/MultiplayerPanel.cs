@@ -49,8 +49,7 @@ public class MultiplayerPanel : MonoBehaviour
             MultiplayerPanel prefab = Resources.Load<MultiplayerPanel>(PREFAB_NAME);
             if (prefab != null)
             {
-                MultiplayerPanel window = Instantiate(prefab);
-                Instance = window;
+                Instance = Instantiate(prefab);
             }
             else
             {
