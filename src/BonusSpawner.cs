@@ -16,12 +16,12 @@ public class BonusSpawner : MonoBehaviour
 
 	public void Spawn(Monster m,Monster self)
 	{
-		// i is an integer from 0 to 99.
-		int i = Random.Range(0, 100);
+		// roll is an integer from 0 to 99.
+		int roll = Random.Range(0, 100);
 		
-		// Fusion drops when i is at most the numeric type plus 5. Type 0 gives fusion on 0 to 5, a
+		// Fusion drops when roll is at most the numeric type plus 5. Type 0 gives fusion on 0 to 5, a
 		// 6% chance.
-		Bonus prefab = (m.info.type) + 5 >= i ? fusion : dna;
+		Bonus prefab = (m.info.type) + 5 >= roll ? fusion : dna;
 		Bonus bonus = Instantiate(prefab, m.transform.position, m.transform.rotation);
 
 		if(bonus.type == Bonus.BonusType.DNA)

@@ -148,13 +148,13 @@ public class GameController : MonoBehaviour {
       Destroy (m.gameObject);
 
     var bs = FindObjectsOfType<Bonus> ();
-    foreach (var m in bs)
-      Destroy (m.gameObject);
+    foreach (var b in bs)
+      Destroy (b.gameObject);
 
     // This destroys every ParticleSystem in the scene, not only those left by monsters.
     var ps = FindObjectsOfType<ParticleSystem> ();
-    foreach (var m in ps)
-      Destroy (m.gameObject);
+    foreach (var p in ps)
+      Destroy (p.gameObject);
   }
 
   public void Retry () {

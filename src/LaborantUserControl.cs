@@ -20,14 +20,14 @@ public class LaborantUserControl : MonoBehaviour {
       var hitInfo = Physics2D.CircleCastAll (Camera.main.ScreenToWorldPoint (Input.mousePosition), 1f, Vector2.zero);
 
       if (hitInfo.Length > 0) {
-        bool flag = false;
+        bool collected = false;
         foreach (var h in hitInfo) {
           if (h.collider.CompareTag ("Bonus")) {
             h.collider.GetComponent<Bonus> ().Collect (lab);
-            flag = true;
+            collected = true;
           }
         }
-        if (flag)
+        if (collected)
           return;
       }
       // A zero-direction raycast acts as a point test at the click position.

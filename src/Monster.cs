@@ -129,12 +129,12 @@ public class Monster : MonoBehaviour {
       // type 2 wins on 2 only, 1/3. The kill roll below has the same odds.
       bool selfWin = UnityEngine.Random.Range (0, info.type + 2) >= opponent.info.type;
       if (selfWin) {
-        bool target = UnityEngine.Random.Range (0, info.type + 2) >= opponent.info.type;
+        bool kill = UnityEngine.Random.Range (0, info.type + 2) >= opponent.info.type;
         // currentLevel / 4 is integer division: 0 below level 4, so no boost; 1 for levels 4–7,
         // where the 0.7–1 roll nearly always passes.
         if (team == 0 && UnityEngine.Random.Range (0.7f, 1f) < (GameController.currentLevel) / 4)
-          target = true;
-        if (target) {
+          kill = true;
+        if (kill) {
           opponent.Kill ();
           if (team == 0) {
             BonusSpawner.Instance.Spawn (opponent, this);

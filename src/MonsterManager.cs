@@ -55,9 +55,9 @@ public class MonsterManager : MonoBehaviour {
         m.transform.position = p;
         m.Setup(info, opponent, self);
 
-        ParticleSystem a = Instantiate(spawnParticles, p, spawnParticles.transform.rotation);
+        ParticleSystem particles = Instantiate(spawnParticles, p, spawnParticles.transform.rotation);
         // Removes the particle object after one start lifetime.
-        Destroy(a.gameObject, a.startLifetime);
+        Destroy(particles.gameObject, particles.startLifetime);
 
         SoundPlayer.Instance.Play(spawnSound);
     }

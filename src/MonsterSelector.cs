@@ -40,13 +40,13 @@ public class MonsterSelector : MonoBehaviour
 	}
 
 	/// <summary>
-	/// m indexes monstersToPlay in button order; b gets the highlight after all buttons are reset.
+	/// index is a position in monstersToPlay, in button order; button gets the highlight after all buttons are reset.
 	/// </summary>
-	public void SelectMonster(int m,Button b){
+	public void SelectMonster(int index,Button button){
 		for (int i = 0; i < buttons.Count; i++) {
 			buttons [i].GetComponent<Image> ().color = unselectColor;
 		}
-		currentMonster = Laboratory.monstersToPlay [m];
-		b.GetComponent<Image>().color = selectColor;
+		currentMonster = Laboratory.monstersToPlay [index];
+		button.GetComponent<Image>().color = selectColor;
 	}
 }

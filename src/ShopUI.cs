@@ -92,12 +92,12 @@ public class ShopUI : MonoBehaviour {
 			for (int i = 0; i < Shop.Instance.items.Count; i++) {
 				ShopItem s_item = Shop.Instance.items [i];
 				if (CheckUseItem (s_item)) {
-					ShopItemButton item = Instantiate (shopItemButtonPrefab);
+					ShopItemButton button = Instantiate (shopItemButtonPrefab);
 					// SetParent keeps world scale by default, so scale is reset to the
 					// container's.
-					item.transform.SetParent (itemsContainer);
-					item.transform.localScale = Vector3.one;
-					item.Setup (s_item);
+					button.transform.SetParent (itemsContainer);
+					button.transform.localScale = Vector3.one;
+					button.Setup (s_item);
 				}
 			}
 		}
