@@ -31,7 +31,7 @@ public class AutoStretchSprite : MonoBehaviour
     {
         var spriteRenderer = GetComponent<SpriteRenderer>();
 
-        transform.localScale = new Vector3(1, 1, 1);
+        transform.localScale = Vector3.one;
         var width = spriteRenderer.sprite.bounds.size.x;
         var height = spriteRenderer.sprite.bounds.size.y;
 

@@ -36,7 +36,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		// come from the DAY period.
 		Multiplayer.Users.Instance.ChangeTop(Multiplayer.Users.Period.DAY);
 		// Fixed list length that the rank labels assume; the top rows use indices 99, 98 and 97.
-		int posTop = 100;
+		int posTop = Multiplayer.Users.TOP_COUNT;
 
 		List<Multiplayer.User> users = Multiplayer.Users.Instance.currentUsers;
 
@@ -54,8 +54,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 		if (lineLeaders != null)
 		{
-				lineLeaders.transform.localScale = new Vector3 (1f, 1f,1f);
-			line1.transform.localScale = new Vector3(1f, 1f, 1f);
+				lineLeaders.transform.localScale = Vector3.one;
+			line1.transform.localScale = Vector3.one;
 			Text[] textsComp = line1.GetComponentsInChildren<Text>();
 			foreach (var item in textsComp)
 			{
@@ -77,7 +77,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					item.text = "<color=\"lime\">"+users[posTop - 1].score+"</color>";
 				}
 
-				item.transform.localScale = line1.transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localScale = line1.transform.localScale = Vector3.one;
 			}
 
 				line1.transform.SetParent (textTable.transform);
@@ -90,8 +90,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		GameObject line2 = Instantiate(lineLeaders);
 		if (lineLeaders != null)
 		{
-			lineLeaders.transform.localScale = new Vector3 (1f, 1f,1f);
-			line2.transform.localScale = new Vector3(1f, 1f, 1f);
+			lineLeaders.transform.localScale = Vector3.one;
+			line2.transform.localScale = Vector3.one;
 			Text[] textsComp = line2.GetComponentsInChildren<Text>();
 			foreach (var item in textsComp)
 			{
@@ -111,7 +111,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					item.text = "<color=\"yellow\">"+users[posTop - 2].score+"</color>";
 				}
 
-				item.transform.localScale = line2.transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localScale = line2.transform.localScale = Vector3.one;
 			}
 
 			line2.transform.SetParent (textTable.transform);
@@ -124,8 +124,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		GameObject line3 = Instantiate(lineLeaders);
 		if (lineLeaders != null)
 		{
-				lineLeaders.transform.localScale = new Vector3 (1f, 1f,1f);
-			line3.transform.localScale = new Vector3(1f, 1f, 1f);
+				lineLeaders.transform.localScale = Vector3.one;
+			line3.transform.localScale = Vector3.one;
 			Text[] textsComp = line3.GetComponentsInChildren<Text>();
 			foreach (var item in textsComp)
 			{ 
@@ -145,7 +145,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					item.text = users[posTop - 3].score.ToString();
 				}
 
-				item.transform.localScale = line3 .transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localScale = line3 .transform.localScale = Vector3.one;
 			}
 			line3.transform.SetParent (textTable.transform);
 		}
@@ -157,8 +157,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		GameObject gaps2 = Instantiate(lineLeaders);
 		if (lineLeaders != null)
 		{
-				lineLeaders.transform.localScale = new Vector3 (1f, 1f,1f);
-			gaps2.transform.localScale = new Vector3(1f, 1f, 1f);
+				lineLeaders.transform.localScale = Vector3.one;
+			gaps2.transform.localScale = Vector3.one;
 			Text[] textsComp = gaps2.GetComponentsInChildren<Text>();
 			foreach (var item in textsComp)
 			{
@@ -183,7 +183,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					item.text = string.Empty;
 				}
 
-				item.transform.localScale = gaps2.transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localScale = gaps2.transform.localScale = Vector3.one;
 			}
 			gaps2.transform.SetParent (textTable.transform);
 		}
@@ -197,8 +197,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		GameObject line20 = Instantiate(lineLeaders);
 		if (lineLeaders != null)
 		{
-				lineLeaders.transform.localScale = new Vector3 (1f, 1f,1f);
-			line20.transform.localScale = new Vector3(1f, 1f, 1f);
+				lineLeaders.transform.localScale = Vector3.one;
+			line20.transform.localScale = Vector3.one;
 			Text[] textsComp = line20.GetComponentsInChildren<Text>();
 			foreach (var item in textsComp)
 			{
@@ -206,7 +206,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				Debug.Log("name:" + item.name);
 				if (item.name == "Nick")
 				{
-					item.text = (100 - pos - 2).ToString() + "." + users[pos + 2].name;
+					item.text = (posTop - pos - 2).ToString() + "." + users[pos + 2].name;
 				}
 
 				if (item.name == "Levels")
@@ -218,7 +218,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					item.text = users[pos + 2].score.ToString();
 				}
 
-				item.transform.localScale = line20.transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localScale = line20.transform.localScale = Vector3.one;
 			}
 			line20.transform.SetParent (textTable.transform);
 		}
@@ -230,8 +230,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		GameObject line21 = Instantiate(lineLeaders);
 		if (lineLeaders != null)
 		{
-			lineLeaders.transform.localScale = new Vector3 (1f, 1f,1f);
-			line21.transform.localScale = new Vector3(1f, 1f, 1f);
+			lineLeaders.transform.localScale = Vector3.one;
+			line21.transform.localScale = Vector3.one;
 			Text[] textsComp = line21.GetComponentsInChildren<Text>();
 			foreach (var item in textsComp)
 			{
@@ -239,7 +239,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				Debug.Log("name:" + item.name);
 				if (item.name == "Nick")
 				{
-					item.text = (100 - pos-1).ToString()+ "."+users[pos + 1].name;
+					item.text = (posTop - pos-1).ToString()+ "."+users[pos + 1].name;
 				}
 
 				if (item.name == "Levels")
@@ -251,7 +251,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					item.text = users[pos + 1].score.ToString();
 				}
 
-				item.transform.localScale = line21.transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localScale = line21.transform.localScale = Vector3.one;
 			}
 			line21.transform.SetParent (textTable.transform);
 		}
@@ -263,8 +263,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		GameObject line22 = Instantiate(lineLeaders);
 		if (lineLeaders != null)
 		{
-			lineLeaders.transform.localScale = new Vector3 (1f, 1f,1f);
-			line22.transform.localScale = new Vector3(1f, 1f, 1f);
+			lineLeaders.transform.localScale = Vector3.one;
+			line22.transform.localScale = Vector3.one;
 			Text[] textsComp = line22.GetComponentsInChildren<Text>();
 			foreach (var item in textsComp)
 			{
@@ -274,7 +274,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				{
 					// The player's name, level and score come from the static real-user values,
 					// not from users[pos].
-					item.text = "<color=\"red\">" + (100 - pos).ToString()+ "."+nickReal + "</color>";
+					item.text = "<color=\"red\">" + (posTop - pos).ToString()+ "."+nickReal + "</color>";
 				}
 
 				if (item.name == "Levels")
@@ -286,7 +286,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					item.text = "<color=\"red\">" + scoreReal + "</color>";
 				}
 
-				item.transform.localScale = line22.transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localScale = line22.transform.localScale = Vector3.one;
 			}
 			line22.transform.SetParent (textTable.transform);
 		}
@@ -298,8 +298,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		GameObject line23 = Instantiate(lineLeaders);
 		if (lineLeaders != null)
 		{
-			lineLeaders.transform.localScale = new Vector3 (1f, 1f,1f);
-			line23.transform.localScale = new Vector3(1f, 1f, 1f);
+			lineLeaders.transform.localScale = Vector3.one;
+			line23.transform.localScale = Vector3.one;
 			Text[] textsComp = line23.GetComponentsInChildren<Text>();
 			foreach (var item in textsComp)
 			{
@@ -307,7 +307,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				Debug.Log("name:" + item.name);
 				if (item.name == "Nick")
 				{
-						item.text = (100 - pos + 1).ToString()+ "."+users[pos - 1].name;
+						item.text = (posTop - pos + 1).ToString()+ "."+users[pos - 1].name;
 				}
 
 				if (item.name == "Levels")
@@ -319,7 +319,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					item.text = users[pos - 1].score.ToString();
 				}
 
-				item.transform.localScale = line23.transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localScale = line23.transform.localScale = Vector3.one;
 			}
 			line23.transform.SetParent (textTable.transform);
 		}
@@ -331,8 +331,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		GameObject line24 = Instantiate(lineLeaders);
 		if (lineLeaders != null)
 		{
-			lineLeaders.transform.localScale = new Vector3 (1f, 1f,1f);
-			line24.transform.localScale = new Vector3(1f, 1f, 1f);
+			lineLeaders.transform.localScale = Vector3.one;
+			line24.transform.localScale = Vector3.one;
 			Text[] textsComp = line24.GetComponentsInChildren<Text>();
 			foreach (var item in textsComp)
 			{
@@ -340,7 +340,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				Debug.Log("name:" + item.name);
 				if (item.name == "Nick")
 				{
-						item.text = (100 - pos + 2).ToString()+ "."+users[pos - 2].name;
+						item.text = (posTop - pos + 2).ToString()+ "."+users[pos - 2].name;
 				}
 
 				if (item.name == "Levels")
@@ -352,7 +352,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					item.text = users[pos - 2].score.ToString();
 				}
 
-				item.transform.localScale = line24.transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localScale = line24.transform.localScale = Vector3.one;
 			}
 			line24.transform.SetParent (textTable.transform);
 		}
@@ -364,7 +364,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		// Children of this object are reset to scale 1; rows are parented to textTable, so they
 		// are covered only if textTable is this object.
 		for (int i = 0; i < this.gameObject.transform.childCount; i++)
-			this.gameObject.transform.GetChild (i).localScale = new Vector3 (1f, 1f, 1f);
+			this.gameObject.transform.GetChild (i).localScale = Vector3.one;
 	
 	}
 
